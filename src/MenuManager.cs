@@ -1,15 +1,87 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
+using Microsoft.Xna.Framework.Net;
+using Microsoft.Xna.Framework.Storage;
 using Engine;
 
 namespace Mower
 {
+    public enum Menus
+    {
+        /// <summary>
+        /// The high score manager moves on from Start to Main, or to MainTrial in trial mode, once
+        /// a storage device is picked.
+        /// </summary>
+        Start, //press start
+        Main, //normal main menu
+        MainTrial, //trial version of main menu
+        NormalHighScores, //normal high scores
+        SurvivalHighScores, //survival high scores
+        WChallengeHighScores, //weedeater challenge highscores
+        /// <summary>
+        /// The after-game tables pair with the three plain tables in the same order.
+        /// </summary>
+        AfterGameNormalHighScores, //same three afterwards
+        AfterGameSurvivalHighScores,
+        AfterGameWChallengeHighScores,
+        Options, //options
+        GameType, //normal, option to change for weedeater challenge
+        GameTypeTrial, //trial game type menu
+        Pause, //pause menu
+        Tally, //normal tally menu
+        SurvivalTally, //survival tally menu
+        AfterGame, //displayed after a normal game is complete
+        Credits,
+        DebugCategoryMenu,
+        DebugGeneral,
+        DebugTimer,
+        DebugMower
+    }
+
+    //enum used for direction while changing menus
+    public enum MenuTransitionStatus
+    {
+        /// <summary>
+        /// Fall and Slide are in-progress states. The Done values mark which kind of transition
+        /// just ended.
+        /// </summary>
+        Fall,
+        Slide,
+        DoneFall,
+        DoneSlide,
+        DoneFull
+    }
+
+    /// <summary>
+    /// Tracks a menu's state as it moves in, sits in place, or stays closed.
+    /// </summary>
+    public enum MenuSatus
+    {
+        TransitionFall, //menu falling into place
+        TransitionSlide, //coming from the left and sliding into place
+        TransitionFull, //coming straight from green screen
+        InUse, //closed and stationary
+        Closed //closed but can expand
+    }
+
+    //enum to give vibration amounts for menus
+    public enum VibrationAmount
+    {
+        /// <summary>
+        /// How strongly the controller vibrates for a menu action.
+        /// </summary>
+        None,
+        Normal,
+        High
+    }
+
 	/// <summary>
 	/// Operates all the code for the "pages" or "screens" of the game
 	/// </summary>
@@ -123,64 +195,6 @@ namespace Mower
 		private static SoundEffect soundHover2;
 		#endregion
 
-		#region Enums
-		#region Menu Textures
-		/// <summary>
-		/// The identification of the menu
-		/// </summary>
-		public enum Menus
-		{
-			Start,
-			Main,
-			MainTrial,
-			GameType,
-			GameTypeTrial,
-			Options,
-			Pause,
-			Tally,
-			SurvivalTally,
-			AfterGame,
-			NormalHighScores,
-			SurvivalHighScores,
-			WChallengeHighScores,
-			AfterGameNormalHighScores,
-			AfterGameSurvivalHighScores,
-			AfterGameWChallengeHighScores,
-			Credits,
-			DebugCategoryMenu,
-			DebugGeneral,
-			DebugTimer,
-			DebugMower,
-		}
-		#endregion
-
-		#region Menu Status
-		/// <summary>
-		/// The status of the menu
-		/// </summary>
-		public enum MenuSatus
-		{
-			InUse,
-			TransitionFall,
-			TransitionSlide,
-			TransitionFull,
-			Closed,
-		}
-		#endregion
-
-		#region Menu Transition Status
-		/// <summary>
-		/// The status of the transition
-		/// </summary>
-		private enum MenuTransitionStatus
-		{
-			Fall,
-			DoneFall,
-			Slide,
-			DoneSlide,
-		}
-		#endregion
-		#endregion
 
 		/// <summary>
 		/// Whether the menu system is done loading
@@ -810,7 +824,7 @@ namespace Mower
 		/// <summary>
 		/// Get a menu by its Menus name
 		/// </summary>
-		public static Menu GetMenuFromName( MenuManager.Menus name )
+		public static Menu GetMenuFromName( Menus name )
 		{
 			foreach ( Menu Menu_ in MenuManager.AllMenus )
 			{
@@ -824,7 +838,7 @@ namespace Mower
 		/// <summary>
 		/// Get the current menu
 		/// </summary>
-		public static MenuManager.Menus GetCurrentMenuName()
+		public static Menus GetCurrentMenuName()
 		{
 			return MenuManager.currentMenuName;
 		}

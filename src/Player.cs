@@ -8,7 +8,7 @@ using Engine;
 using Microsoft.Xna.Framework.Audio;
 using Engine.SkinnedAnimation;
 using Engine.Primitives3D;
-using Engine.Players;
+using static Engine.Players;
 
 namespace Mower
 {

@@ -13,6 +13,7 @@ namespace Mower
             // using disposes the game and its graphics resources once Run returns.
             using(Game1 game = new Game1())
             {
+                game.Components.Add(new VirtualGamePad(game));
                 game.Run();
             }
         }
