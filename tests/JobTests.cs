@@ -108,6 +108,7 @@ namespace Mower.Tests
             Assert.Equal(0.195f, Seen<float>("10.moveStep"), 0.001f);
             Assert.Equal(-1.2f, Seen<float>("10.turnStep"), 0.001f);
             Assert.Equal("2 2", Seen<string>("10.cats"));
+            Assert.False(Seen<bool>("10.stopped"));
             int[] result = Numbers("10.result");
             Assert.Equal(result[0] + 30 * result[1], result[2]);
             Assert.EndsWith(result[1] + " X 30s " + 30 * result[1] + " " + result[2], Seen<string>("10.tally"));

@@ -98,6 +98,22 @@ namespace Mower.Tests
         }
 
         /// <summary>
+        /// Goes on from a tally to the after-game table and returns its highlighted line, then
+        /// quits to the main menu.
+        /// </summary>
+        private string TableThenQuit(Menus table)
+        {
+            d.Press(Buttons.A);
+            WaitForMenu(table);
+            string line = HighScoresManager.IsHighLighted() + " " + CurrentMenu.GetTexts()[HighScoresManager.GetHighLightIndex()].GetText();
+            d.Press(Buttons.A);
+            WaitForMenu(Menus.AfterGame);
+            Click(1);
+            WaitForMenu(Menus.Main);
+            return line;
+        }
+
+        /// <summary>
         /// How much the value changes over one update.
         /// </summary>
         private float Step(Func<float> value)
@@ -246,6 +262,11 @@ namespace Mower.Tests
                 d.Frames(3);
             }
             seen["10.cats"] = Level.GetNumOfKilledCats() + " " + (catsBefore - cats.GetNumberOfPoints());
+            d.Press(Buttons.A);
+            d.Until(() => AudioEngine.GetSoundStatus("Mower Engine") == SoundState.Stopped, "the engine to stop", 5);
+            seen["10.stopped"] = Player.IsMoworOn();
+            d.Until(() => AudioEngine.GetSoundStatus("Mower Stop") == SoundState.Stopped, "the stop sound to end", 5);
+            d.Press(Buttons.A);
 
             // 14: pause and resume; the clock stops while paused
             d.Press(Buttons.Start);
@@ -322,13 +343,7 @@ namespace Mower.Tests
             d.Until(() => MenuManager.GetCurrentMenuName() == Menus.SurvivalTally, "the time to run out");
             WaitForMenu(Menus.SurvivalTally);
             seen["12.end"] = Player.GetSurvivalStatus() + " " + Level.GetPreviousScore() + " " + Level.GetFinalScore();
-            d.Press(Buttons.A);
-            WaitForMenu(Menus.AfterGameSurvivalHighScores);
-            seen["12.table"] = HighScoresManager.IsHighLighted() + " " + CurrentMenu.GetTexts()[HighScoresManager.GetHighLightIndex()].GetText();
-            d.Press(Buttons.A);
-            WaitForMenu(Menus.AfterGame);
-            Click(1);
-            WaitForMenu(Menus.Main);
+            seen["12.table"] = TableThenQuit(Menus.AfterGameSurvivalHighScores);
 
             // 13: weedeater challenge
             StartRound(Menus.GameType, 2);
@@ -349,13 +364,7 @@ namespace Mower.Tests
             CutAllGrass();
             WaitForMenu(Menus.Tally);
             seen["13.result"] = (int)Level.GetCurrentTime().TotalSeconds + " " + Level.GetFinalScore();
-            d.Press(Buttons.A);
-            WaitForMenu(Menus.AfterGameWChallengeHighScores);
-            seen["13.table"] = HighScoresManager.IsHighLighted() + " " + CurrentMenu.GetTexts()[HighScoresManager.GetHighLightIndex()].GetText();
-            d.Press(Buttons.A);
-            WaitForMenu(Menus.AfterGame);
-            Click(1);
-            WaitForMenu(Menus.Main);
+            seen["13.table"] = TableThenQuit(Menus.AfterGameWChallengeHighScores);
 
             // 15: signing out during play
             StartRound(Menus.GameType, 0);
