@@ -22,7 +22,7 @@ namespace Mower.Tests
     /// Runs Game1 once, joined as Program.Main joins it, and plays every job through the virtual
     /// pad, recording what the game showed. The saves go to a temporary folder.
     /// </summary>
-    public class GameRun
+    public class GameRun : IDisposable
     {
         public static readonly string SaveFolder = Path.Combine(Path.GetTempPath(), "mower-tests-" + Guid.NewGuid());
         public Dictionary<string, object> Seen = new Dictionary<string, object>();
@@ -50,6 +50,12 @@ namespace Mower.Tests
             });
             gameThread.Start();
             gameThread.Join();
+        }
+
+        public void Dispose()
+        {
+            if (Directory.Exists(SaveFolder))
+                Directory.Delete(SaveFolder, true);
         }
     }
 

@@ -130,7 +130,7 @@ namespace Engine
                 MathHelper.ToRadians(rotation.X), MathHelper.ToRadians(rotation.Z));
         }
 
-        public Matrix WorldMatrix()
+        private Matrix WorldMatrix()
         {
             Matrix local = Matrix.CreateScale(scale) * RotationMatrix() * Matrix.CreateTranslation(position);
             if (parent == null)
