@@ -32,7 +32,7 @@ namespace Engine
 
         private Vector3 position;
         private Vector3 rotation; // pitch, yaw, roll in degrees
-        protected Vector3 scale = Vector3.One;
+        private Vector3 scale = Vector3.One;
         private Entity parent;
         private bool hidden;
 
