@@ -4,6 +4,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Reflection;
 using System.Threading;
+using Engine;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
@@ -140,22 +141,30 @@ namespace Mower.Tests
         }
 
         /// <summary>
-        /// Holds the button, then lets it go, each for at least five frames and a tenth of a
-        /// second, so that SDL's event pump sees both.
+        /// Holds the button until the game has read it down and had an update to act on it, then
+        /// lets it go until the game has read it up. The game reads the pad from SDL's last event
+        /// pump, which can lie several updates back when the game catches up on lost time.
         /// </summary>
         public void Press(Buttons button)
         {
             VirtualGamePad.SetButton(button, true);
-            Hold();
+            Until(() => Players.Player1.controller.IsButtonDown(button), button + " to be read down");
+            Frame();
             VirtualGamePad.SetButton(button, false);
-            Hold();
+            Until(() => Players.Player1.controller.IsButtonUp(button), button + " to be read up");
+            Frame();
         }
 
-        public void Hold()
+        /// <summary>
+        /// Holds the sticks where given until the game has read them and had an update to act on
+        /// them; up is positive Y.
+        /// </summary>
+        public void Sticks(Vector2 left, Vector2 right)
         {
-            Stopwatch clock = Stopwatch.StartNew();
-            Frames(5);
-            Until(() => clock.Elapsed.TotalSeconds > 0.1, "a tenth of a second");
+            VirtualGamePad.SetSticks(left, right);
+            Until(() => Vector2.Distance(Players.Player1.controller.ThumbSticks.Left, left) < 0.01f &&
+                Vector2.Distance(Players.Player1.controller.ThumbSticks.Right, right) < 0.01f, "the sticks to be read");
+            Frame();
         }
 
         /// <summary>

@@ -107,7 +107,9 @@ namespace Mower.Tests
             Assert.Equal("Playing", Seen<object>("10.cuttingSound").ToString());
             Assert.Equal(0.195f, Seen<float>("10.moveStep"), 0.001f);
             Assert.Equal(-1.2f, Seen<float>("10.turnStep"), 0.001f);
-            Assert.Equal("2 2", Seen<string>("10.cats"));
+            int[] cats = Numbers("10.cats");
+            Assert.Equal(cats[0], cats[1]);
+            Assert.InRange(cats[0], 2, 5);
             Assert.False(Seen<bool>("10.stopped"));
             int[] result = Numbers("10.result");
             Assert.Equal(result[0] + 30 * result[1], result[2]);

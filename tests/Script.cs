@@ -156,10 +156,8 @@ namespace Mower.Tests
             d.Press(Buttons.DPadUp);
             d.Press(Buttons.DPadUp);
             int wrapped = CurrentButton;
-            VirtualGamePad.SetSticks(new Vector2(0, -1), Vector2.Zero);
-            d.Hold();
-            VirtualGamePad.SetSticks(Vector2.Zero, Vector2.Zero);
-            d.Hold();
+            d.Sticks(new Vector2(0, -1), Vector2.Zero);
+            d.Sticks(Vector2.Zero, Vector2.Zero);
             seen["4.moves"] = down + "," + wrapped + "," + CurrentButton;
 
             // 9: buying answers unpaid; a player not signed in is asked to sign in
@@ -243,25 +241,23 @@ namespace Mower.Tests
             d.Press(Buttons.A);
             d.Until(() => AudioEngine.GetSoundStatus("Mower Engine") == SoundState.Playing, "the engine sound", 5);
             seen["10.engine"] = Player.IsMoworOn();
-            VirtualGamePad.SetSticks(new Vector2(0, 1), Vector2.Zero);
-            d.Hold();
+            d.Sticks(new Vector2(0, 1), Vector2.Zero);
             seen["10.moveStep"] = Step(() => -Player.Main.getPosition(true).Z);
             seen["10.cuttingSound"] = AudioEngine.GetSoundStatus("Mower Cutting");
-            VirtualGamePad.SetSticks(Vector2.Zero, new Vector2(1, 1));
-            d.Hold();
+            d.Sticks(Vector2.Zero, new Vector2(1, 1));
             seen["10.turnStep"] = Step(() => Field<Vector3>(Player.Main, "rotation").Y);
             d.Frames(30);
             seen["10.pitch"] = Player.GetHinge().getPitch();
-            VirtualGamePad.SetSticks(Vector2.Zero, Vector2.Zero);
-            d.Hold();
+            d.Sticks(Vector2.Zero, Vector2.Zero);
             PointSpriteCollection cats = Collection("CatCollection");
             int catsBefore = cats.GetNumberOfPoints();
+            int killedBefore = Level.GetNumOfKilledCats();
             for (int i = 0; i < 2; i++)
             {
                 MoveCutterTo(cats.pointSprites[0].Position);
                 d.Frames(3);
             }
-            seen["10.cats"] = Level.GetNumOfKilledCats() + " " + (catsBefore - cats.GetNumberOfPoints());
+            seen["10.cats"] = (Level.GetNumOfKilledCats() - killedBefore) + " " + (catsBefore - cats.GetNumberOfPoints());
             d.Press(Buttons.A);
             d.Until(() => AudioEngine.GetSoundStatus("Mower Engine") == SoundState.Stopped, "the engine to stop", 5);
             seen["10.stopped"] = Player.IsMoworOn();
@@ -348,14 +344,11 @@ namespace Mower.Tests
             // 13: weedeater challenge
             StartRound(Menus.GameType, 2);
             seen["13.spawn"] = Player.GetCurrentMachine() + " " + Field<bool>(Player, "mowerAvailable");
-            VirtualGamePad.SetSticks(new Vector2(1, 0), Vector2.Zero);
-            d.Hold();
+            d.Sticks(new Vector2(1, 0), Vector2.Zero);
             seen["13.strafeStep"] = Step(() => Player.Main.getPosition(true).X);
-            VirtualGamePad.SetSticks(Vector2.Zero, new Vector2(1, 0));
-            d.Hold();
+            d.Sticks(Vector2.Zero, new Vector2(1, 0));
             seen["13.turnStep"] = Step(() => Field<Vector3>(Player.Main, "rotation").Y);
-            VirtualGamePad.SetSticks(Vector2.Zero, Vector2.Zero);
-            d.Hold();
+            d.Sticks(Vector2.Zero, Vector2.Zero);
             d.Press(Buttons.A);
             catsBefore = Collection("CatCollection").GetNumberOfPoints();
             MoveCutterTo(Collection("CatCollection").pointSprites[0].Position);
