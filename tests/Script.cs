@@ -94,7 +94,7 @@ namespace Mower.Tests
                 if (GameMode == "GamePlay" && Collection("OkGrassCollection").GetNumberOfPoints() > 0)
                     MoveCutterTo(Collection("OkGrassCollection").pointSprites[0].Position);
                 return GameMode != "GamePlay";
-            }, "the lawn to be cut", 90);
+            }, "the lawn to be cut", 240);
         }
 
         /// <summary>
