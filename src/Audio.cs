@@ -209,11 +209,10 @@ namespace Mower
             return isSetToTransition;
         }
 
-        //seconds since the sound started playing
+        //seconds left until the sound ends
         public double SecondsLeft(TimeSpan currentTime)
         {
-            // Despite the name, this returns the seconds played so far, not the seconds remaining.
-            return currentTime.TotalSeconds - soundStartingTime.TotalSeconds;
+            return soundEffect.Duration.TotalSeconds - (currentTime.TotalSeconds - soundStartingTime.TotalSeconds);
         }
 
         //play the sound

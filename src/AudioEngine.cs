@@ -53,9 +53,9 @@ namespace Mower
         //play a supersound
         public static void PlaySuperSound(string name, GameTime gameTime)
         {
-            // Volume is forced to full before playing, which overrides a lower regularVolume and
-            // any fade level left over.
-            GetSuperSoundFromName(name).GetSEInstance().Volume = 1.0f;
+            // Volume is set to regularVolume before playing, which overrides any fade level left
+            // over.
+            GetSuperSoundFromName(name).GetSEInstance().Volume = GetSuperSoundFromName(name).GetRegularVolume();
             GetSuperSoundFromName(name).Play(gameTime.TotalRealTime);
         }
 
@@ -204,14 +204,14 @@ namespace Mower
 
                 if (sound.IsSetToTransition())
                 {
-                    // SecondsLeft gives the time since play started. The transition fires while
-                    // that time is under the fade length, for example 1.5 s played with a 2 s fade
-                    // gives -0.5.
+                    // The transition fires once the time left to play is under the fade length,
+                    // for example 1.5 s left with a 2 s fade gives -0.5.
                     if ((double)sound.SecondsLeft(gametime.TotalRealTime) - sound.GetFadeLength().TotalSeconds < 0.0f)
                     {
-                        AudioEngine.SoundFadeTransition(sound.GetName(), sound.GetTransitionTo(), gametime.TotalRealTime, sound.GetFadeLength());
-                        // Clears isSetToTransition so the transition fires only once.
+                        // Clears isSetToTransition so the transition fires only once, before the
+                        // fade out it starts is set.
                         sound.ResetFades();
+                        AudioEngine.SoundFadeTransition(sound.GetName(), sound.GetTransitionTo(), gametime.TotalRealTime, sound.GetFadeLength());
                     }
                 }
             }

@@ -318,8 +318,8 @@ namespace Mower
                     player.StopAllSounds();
                     player.HideHud();
                 }
-                // Check if the time is up
-                if( Level.GetCurrentTime().TotalSeconds <= 0 )
+                // Check if the time is up (a round cleared in the same frame counts as won)
+                else if( Level.GetCurrentTime().TotalSeconds <= 0 )
                 {
                     Level.CalculateSurvivalFinalScore();
                     Player.SetSurvivalStatus(SurvivalStatus.DonePlaying);

@@ -160,6 +160,9 @@ namespace Mower
             {
                 if (storageDevice != null)
                 {
+                    // Cleared first, so a failed save below can set it again for a retry.
+                    requestSave = false;
+
                     // The stored tables are read before the new result is ranked, so the save
                     // writes a merge of the stored tables and this game's result.
                     ReloadHighScores();
@@ -170,10 +173,6 @@ namespace Mower
 
                     // Filled again because CheckHighScore changed the table and set the highlight.
                     MenuManager.PopulateHighScores();
-
-                    
-
-                    requestSave = false;
                 }
             }
         }
@@ -207,6 +206,8 @@ namespace Mower
                 // tables reset to their defaults.
                 if (!File.Exists(filename))
                 {
+                    container.Dispose();
+
                     PopulateLists();
 
                     SortNormalHighScores();
@@ -215,36 +216,40 @@ namespace Mower
                 }
                 else
                 {
-                
+                Stream stream = null;
                 try
                 {
                 //load normal highscores
-                    Stream stream = File.Open(filename, FileMode.Open, FileAccess.Read);
+                    stream = File.Open(filename, FileMode.Open, FileAccess.Read);
                     XmlSerializer serializer = new XmlSerializer(typeof(NormalSaveGameData));
                     NormalSaveGameData normalData = (NormalSaveGameData)serializer.Deserialize(stream);
                     stream.Close();
 
                     filename = Path.Combine(container.Path, "SurvivalHighScores.dbs");
 
-                    // If a later file is missing, the method returns early and none of the loaded
-                    // tables replace the ones in memory.
-                    if (!File.Exists(filename)) return;
-
-                    //load survival highscores
-                    stream = File.Open(filename, FileMode.Open, FileAccess.Read);
-                    serializer = new XmlSerializer(typeof(SurvivalSaveGameData));
-                    SurvivalSaveGameData survivalData = (SurvivalSaveGameData)serializer.Deserialize(stream);
-                    stream.Close();
+                    // If a later file is missing, its table keeps the defaults.
+                    PopulateLists();
+                    SurvivalSaveGameData survivalData = ConvertSurvivalListToData();
+                    if (File.Exists(filename))
+                    {
+                        //load survival highscores
+                        stream = File.Open(filename, FileMode.Open, FileAccess.Read);
+                        serializer = new XmlSerializer(typeof(SurvivalSaveGameData));
+                        survivalData = (SurvivalSaveGameData)serializer.Deserialize(stream);
+                        stream.Close();
+                    }
 
                     filename = Path.Combine(container.Path, "WChallengeHighScores.dbs");
 
-                    if (!File.Exists(filename)) return;
-
-                    //load weedeater challenge highscores
-                    stream = File.Open(filename, FileMode.Open, FileAccess.Read);
-                    serializer = new XmlSerializer(typeof(WChallengeSaveGameData));
-                    WChallengeSaveGameData wChallengeData = (WChallengeSaveGameData)serializer.Deserialize(stream);
-                    stream.Close();
+                    WChallengeSaveGameData wChallengeData = ConvertWChallengeListToData();
+                    if (File.Exists(filename))
+                    {
+                        //load weedeater challenge highscores
+                        stream = File.Open(filename, FileMode.Open, FileAccess.Read);
+                        serializer = new XmlSerializer(typeof(WChallengeSaveGameData));
+                        wChallengeData = (WChallengeSaveGameData)serializer.Deserialize(stream);
+                        stream.Close();
+                    }
 
                     container.Dispose();
 
@@ -264,6 +269,9 @@ namespace Mower
                 {
                     // Any read or parse failure also drops the device and falls back to the
                     // defaults.
+                    if (stream != null) stream.Close();
+                    container.Dispose();
+
                     storageDevice = null;
                     Initialize();
 
@@ -500,8 +508,7 @@ namespace Mower
             survivalHighScoresNames[8] = "Lena";
             survivalHighScoresNames[9] = "Tessa";
 
-            // Negative survival scores are allowed. None of the defaults is zero, since
-            // CheckForCorruption treats a zero score as a sign of corruption.
+            // Negative and zero survival scores are allowed.
             survivalHighScoresValues[0] = -131;
             survivalHighScoresValues[1] = -13;
             survivalHighScoresValues[2] = 38;
@@ -567,24 +574,27 @@ namespace Mower
                 {
 
                     // FileMode.Create overwrites the old file on each save.
-                    Stream stream = File.Open(filename, FileMode.Create);
-                    XmlSerializer serializer = new XmlSerializer(typeof(NormalSaveGameData));
-                    serializer.Serialize(stream, normalData);
-                    stream.Close();
+                    using (Stream stream = File.Open(filename, FileMode.Create))
+                    {
+                        XmlSerializer serializer = new XmlSerializer(typeof(NormalSaveGameData));
+                        serializer.Serialize(stream, normalData);
+                    }
 
                     filename = Path.Combine(container.Path, "SurvivalHighScores.dbs");
 
-                    stream = File.Open(filename, FileMode.Create);
-                    serializer = new XmlSerializer(typeof(SurvivalSaveGameData));
-                    serializer.Serialize(stream, survivalData);
-                    stream.Close();
+                    using (Stream stream = File.Open(filename, FileMode.Create))
+                    {
+                        XmlSerializer serializer = new XmlSerializer(typeof(SurvivalSaveGameData));
+                        serializer.Serialize(stream, survivalData);
+                    }
 
                     filename = Path.Combine(container.Path, "WChallengeHighScores.dbs");
 
-                    stream = File.Open(filename, FileMode.Create);
-                    serializer = new XmlSerializer(typeof(WChallengeSaveGameData));
-                    serializer.Serialize(stream, wChallengeData);
-                    stream.Close();
+                    using (Stream stream = File.Open(filename, FileMode.Create))
+                    {
+                        XmlSerializer serializer = new XmlSerializer(typeof(WChallengeSaveGameData));
+                        serializer.Serialize(stream, wChallengeData);
+                    }
 
                     container.Dispose();
                 }
@@ -592,6 +602,8 @@ namespace Mower
                 {
                     // A failed write can leave some files new and others old. The retry rewrites
                     // all three.
+                    container.Dispose();
+
                     storageDevice = null;
                     Initialize();
 
@@ -604,10 +616,10 @@ namespace Mower
         {
             for (int i = 0; i < 10; ++i)
             {
-                // Any null name or zero score, in any table, resets all three tables to the
-                // defaults, including a real score of zero.
+                // Any null name, or a zero score in the normal or weedeater challenge table, resets
+                // all three tables to the defaults. Zero is a real survival score.
                 if (normalHighScoresNames[i] == null || survivalHighScoresNames[i] == null || weedeaterChallengeHighScoresNames[i] == null ||
-                    normalHighScoresValues[i] == 0 || survivalHighScoresValues[i] == 0 || weedeaterChallengeHighScoresValues[i] == 0)
+                    normalHighScoresValues[i] == 0 || weedeaterChallengeHighScoresValues[i] == 0)
                 {
                     PopulateLists();
                 }

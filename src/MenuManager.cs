@@ -1141,14 +1141,12 @@ namespace Mower
 			{
 				MenuManager.soundClick.Play();
 				// Going back is itself a full transition, so BeginTransitionFull pushes the
-				// current menu onto previousMenus. Two removals follow: one drops that fresh push
-				// and one drops the menu being returned to. Remove takes out the first equal
-				// entry, not the last, so a menu that appears twice in the history loses its
-				// earlier copy.
+				// current menu onto previousMenus. Two removals of the last entry follow: one drops
+				// that fresh push and one drops the menu being returned to.
 				MenuManager.BeginTransitionFull( previousMenus[MenuManager.previousMenus.Count - 1] );
 				// remove twice because it will add itself back when you move to the next screen
-				MenuManager.previousMenus.Remove( previousMenus[MenuManager.previousMenus.Count - 1] );
-				MenuManager.previousMenus.Remove( previousMenus[MenuManager.previousMenus.Count - 1] );
+				MenuManager.previousMenus.RemoveAt( MenuManager.previousMenus.Count - 1 );
+				MenuManager.previousMenus.RemoveAt( MenuManager.previousMenus.Count - 1 );
 			}
 		}
 
@@ -1190,11 +1188,14 @@ namespace Mower
 
 		public static void Draw()
 		{
-			// With nobody signed in, the sign-in guide is shown instead of the gamertag list. It
-			// asks for one profile and does not require an online one.
+			// With nobody signed in, the sign-in guide is shown instead of the gamertag list, once:
+			// it cannot open again while it is showing. It asks for one profile and does not
+			// require an online one.
 			if ( Gamer.SignedInGamers.Count == 0 )
-				Guide.ShowSignIn( 1, false ); // requires 1 gamer ( this person ) and not online
-
+			{
+				if ( !Guide.IsVisible )
+					Guide.ShowSignIn( 1, false ); // requires 1 gamer ( this person ) and not online
+			}
 			else
 			{
 				// Rows sit 25 apart starting at y 50, which matches PLAYER_NAMES_TOP_EDGE and

@@ -547,8 +547,8 @@ namespace Mower
 
                         // play mower start and then fade to mower engine:
                         AudioEngine.PlaySuperSound("Mower Start", gameTime);
-                        // Start plays once, then hands over to the looping Engine sound 0.5 s
-                        // later.
+                        // Start plays once, then hands over to the looping Engine sound over its
+                        // last 0.5 s.
                         AudioEngine.SetToTransitionTo("Mower Start", "Mower Engine",
                             TimeSpan.FromSeconds(0.5));
                     }
@@ -603,7 +603,8 @@ namespace Mower
 
                         // play weedeater start and then fade to idle:
                         AudioEngine.PlaySuperSound("Weedeater Start", gameTime);
-                        // The weedeater's start sound hands over to Idle after 1 s, not 0.5 s.
+                        // The weedeater's start sound hands over to Idle over its last 1 s, not
+                        // 0.5 s.
                         AudioEngine.SetToTransitionTo("Weedeater Start", "Weedeater Idle",
                             TimeSpan.FromSeconds(1));
                     }

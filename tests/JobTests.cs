@@ -103,6 +103,7 @@ namespace Mower.Tests
             Assert.InRange(Seen<float>("10.landedY"), 1.5f, 2.1f);
             Assert.Equal("True True True False", Seen<string>("10.hud"));
             Assert.DoesNotContain(0, Numbers("10.hudTextDarkPixels"));
+            Assert.Equal("False True", Seen<string>("10.startHandover"));
             Assert.True(Seen<bool>("10.engine"));
             Assert.Equal("Playing", Seen<object>("10.cuttingSound").ToString());
             Assert.Equal(0.195f, Seen<float>("10.moveStep"), 0.001f);

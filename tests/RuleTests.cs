@@ -102,10 +102,40 @@ namespace Mower.Tests
             Assert.Equal("Player 1", HighScoresManager.GetNormalHighScoresNames()[0]);
             Assert.Equal(200, HighScoresManager.GetNormalHighScoreValues()[0]);
 
+            Score(GamePlayMode.Survival, 0);
+            HighScoresManager.CheckHighScore();
+            HighScoresManager.ReloadHighScores();
+            Assert.Equal(0, HighScoresManager.GetSurvivalHighScoreValues()[8]);
+            Assert.Equal(200, HighScoresManager.GetNormalHighScoreValues()[0]);
+
             File.WriteAllText(Path.Combine(Saves, "NormalHighScores.dbs"), "not a table");
             HighScoresManager.ReloadHighScores();
             Assert.Equal("Tessa", HighScoresManager.GetNormalHighScoresNames()[0]);
             Assert.Equal(430, HighScoresManager.GetNormalHighScoreValues()[0]);
+
+            // the corrupt file can be saved over
+            SetField(typeof(HighScoresManager), "storageDevice", new StorageDevice());
+            Score(GamePlayMode.Normal, 250);
+            HighScoresManager.CheckHighScore();
+            HighScoresManager.ReloadHighScores();
+            Assert.Equal(250, HighScoresManager.GetNormalHighScoreValues()[0]);
+        }
+
+        [Fact]
+        public void AFailedSaveIsRetriedOnceADeviceIsChosen()
+        {
+            DefaultTables();
+            string normal = Path.Combine(Saves, "NormalHighScores.dbs");
+            Directory.CreateDirectory(normal);
+            Score(GamePlayMode.Normal, 300);
+            SetField(typeof(HighScoresManager), "requestSave", true);
+            HighScoresManager.Update();
+            Assert.False(File.Exists(normal));
+
+            Directory.Delete(normal);
+            HighScoresManager.Update();
+            HighScoresManager.ReloadHighScores();
+            Assert.Equal(300, HighScoresManager.GetNormalHighScoreValues()[0]);
         }
 
         [Fact]

@@ -239,6 +239,9 @@ namespace Mower.Tests
             machines.Add(Player.GetCurrentMachine());
             seen["9.trialMachines"] = string.Join(",", machines);
             d.Press(Buttons.A);
+            bool startFadingAtOnce = AudioEngine.IsSoundFadingOut("Mower Start");
+            d.Until(() => AudioEngine.IsSoundFadingOut("Mower Start") || AudioEngine.GetSoundStatus("Mower Start") == SoundState.Stopped, "the start sound to hand over", 5);
+            seen["10.startHandover"] = startFadingAtOnce + " " + AudioEngine.IsSoundFadingOut("Mower Start");
             d.Until(() => AudioEngine.GetSoundStatus("Mower Engine") == SoundState.Playing, "the engine sound", 5);
             seen["10.engine"] = Player.IsMoworOn();
             d.Sticks(new Vector2(0, 1), Vector2.Zero);
@@ -258,6 +261,7 @@ namespace Mower.Tests
                 d.Frames(3);
             }
             seen["10.cats"] = (Level.GetNumOfKilledCats() - killedBefore) + " " + (catsBefore - cats.GetNumberOfPoints());
+            d.Until(() => AudioEngine.GetSoundStatus("Mower Start") == SoundState.Stopped, "the start sound to end", 5);
             d.Press(Buttons.A);
             d.Until(() => AudioEngine.GetSoundStatus("Mower Engine") == SoundState.Stopped, "the engine to stop", 5);
             seen["10.stopped"] = Player.IsMoworOn();
