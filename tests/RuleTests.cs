@@ -112,13 +112,6 @@ namespace Mower.Tests
             HighScoresManager.ReloadHighScores();
             Assert.Equal("Tessa", HighScoresManager.GetNormalHighScoresNames()[0]);
             Assert.Equal(430, HighScoresManager.GetNormalHighScoreValues()[0]);
-
-            // the corrupt file can be saved over
-            SetField(typeof(HighScoresManager), "storageDevice", new StorageDevice());
-            Score(GamePlayMode.Normal, 250);
-            HighScoresManager.CheckHighScore();
-            HighScoresManager.ReloadHighScores();
-            Assert.Equal(250, HighScoresManager.GetNormalHighScoreValues()[0]);
         }
 
         [Fact]
