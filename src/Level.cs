@@ -36,7 +36,7 @@ namespace Mower
         /// <summary>
         /// Length of the next survival round, in minutes; SetTotalTime turns it into totalTime.
         /// </summary>
-        private static float numOfMinutesNextRound = 8;
+        private static float numOfMinutesNextRound = STARTING_SURVIVAL_TIME_LIMIT;
         private static int numOfKilledCats = 0;
         private static int penaltyPoints = 0;
         private static int finalScore = 0;

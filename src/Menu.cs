@@ -54,8 +54,9 @@ namespace Mower
 
             // Auto-placed labels take a slot in the same vertical stack as buttons and bump
             // numOfLabels, so later auto-placed items move down.
-            label.SetNormalPosition(new Vector2(100, 150 +
-                ((buttons.Count + slideButtons.Count + numOfLabels) * 100)));
+            label.SetNormalPosition(new Vector2(MenuManager.LEFT_EDGE_OF_BUTTONS,
+                MenuManager.TOP_EDGE_OF_BUTTONS +
+                ((buttons.Count + slideButtons.Count + numOfLabels) * MenuManager.BUTTON_SPACING)));
 
             labels.Add(label);
             numOfLabels++;
@@ -103,8 +104,9 @@ namespace Mower
             button.Load(content, asset);
             // Auto layout stacks items 100 pixels apart starting at y=150, counting buttons, slide
             // buttons and auto-placed labels; the third such item lands at y=350.
-            button.SetNormalPosition(new Vector2(100, 150 +
-                ((buttons.Count + slideButtons.Count + numOfLabels) * 100)));
+            button.SetNormalPosition(new Vector2(MenuManager.LEFT_EDGE_OF_BUTTONS,
+                MenuManager.TOP_EDGE_OF_BUTTONS +
+                ((buttons.Count + slideButtons.Count + numOfLabels) * MenuManager.BUTTON_SPACING)));
             buttons.Add(button);
         }
         public void AddButton(ContentManager content, string asset, Vector2 position)
@@ -140,7 +142,8 @@ namespace Mower
         {
             for (int i = 0; i < buttons.Count; i++)
             {
-                buttons[i].SetNormalPosition(new Vector2(100, 150 + (i * 100)));
+                buttons[i].SetNormalPosition(new Vector2(MenuManager.LEFT_EDGE_OF_BUTTONS,
+                    MenuManager.TOP_EDGE_OF_BUTTONS + (i * MenuManager.BUTTON_SPACING)));
                 buttons[i].SetIndex(i);
             }
         }
@@ -153,8 +156,9 @@ namespace Mower
             {
                 button.AddOption(content, option);
             }
-            button.SetNormalPosition(new Vector2(100, 150 +
-                ((buttons.Count + slideButtons.Count + numOfLabels) * 100)));
+            button.SetNormalPosition(new Vector2(MenuManager.LEFT_EDGE_OF_BUTTONS,
+                MenuManager.TOP_EDGE_OF_BUTTONS +
+                ((buttons.Count + slideButtons.Count + numOfLabels) * MenuManager.BUTTON_SPACING)));
             button.SetName(name);
             slideButtons.Add(button);
         }

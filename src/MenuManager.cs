@@ -1198,51 +1198,49 @@ namespace Mower
 			}
 			else
 			{
-				// Rows sit 25 apart starting at y 50, which matches PLAYER_NAMES_TOP_EDGE and
-				// PLAYER_NAMES_SEPERATION, though those values are written out here.
 				if ( GamePad.GetState( PlayerIndex.One ).IsConnected )
 				{
 					if ( Players.Player1.isSignedIn )
-						Text.Write( 762, 50, "1) " + Players.Player1.loggedInGamer.Gamertag, Color.White, 0.27f, true );
+						Text.Write( PLAYER_NAMES_LEFT_EDGE, PLAYER_NAMES_TOP_EDGE, "1) " + Players.Player1.loggedInGamer.Gamertag, Color.White, PLAYER_NAMES_SCALE, true );
 					else
-						Text.Write( 762, 50, "1) Not Signed In", Color.White, 0.27f, true );
+						Text.Write( PLAYER_NAMES_LEFT_EDGE, PLAYER_NAMES_TOP_EDGE, "1) Not Signed In", Color.White, PLAYER_NAMES_SCALE, true );
 				}
 			
 				else
-					Text.Write( 762, 50, "1) Not Connected", Color.White, 0.27f, true );
+					Text.Write( PLAYER_NAMES_LEFT_EDGE, PLAYER_NAMES_TOP_EDGE, "1) Not Connected", Color.White, PLAYER_NAMES_SCALE, true );
 
 				if ( GamePad.GetState( PlayerIndex.Two ).IsConnected )
 				{
 					if ( Players.Player2.isSignedIn )
-						Text.Write( 762, 75, "2) " + Players.Player2.loggedInGamer.Gamertag, Color.White, 0.27f, true );
+						Text.Write( PLAYER_NAMES_LEFT_EDGE, PLAYER_NAMES_TOP_EDGE + PLAYER_NAMES_SEPERATION, "2) " + Players.Player2.loggedInGamer.Gamertag, Color.White, PLAYER_NAMES_SCALE, true );
 					else
-						Text.Write( 762, 75, "2) Not Signed In", Color.White, 0.27f, true );
+						Text.Write( PLAYER_NAMES_LEFT_EDGE, PLAYER_NAMES_TOP_EDGE + PLAYER_NAMES_SEPERATION, "2) Not Signed In", Color.White, PLAYER_NAMES_SCALE, true );
 				}
 			
 				else
-					Text.Write( 762, 75, "2) Not Connected", Color.White, 0.27f, true );
+					Text.Write( PLAYER_NAMES_LEFT_EDGE, PLAYER_NAMES_TOP_EDGE + PLAYER_NAMES_SEPERATION, "2) Not Connected", Color.White, PLAYER_NAMES_SCALE, true );
 
 				if ( GamePad.GetState( PlayerIndex.Three ).IsConnected )
 				{
 					if ( Players.Player3.isSignedIn )
-						Text.Write( 762, 100, "3) " + Players.Player3.loggedInGamer.Gamertag, Color.White, 0.27f, true );
+						Text.Write( PLAYER_NAMES_LEFT_EDGE, PLAYER_NAMES_TOP_EDGE + 2 * PLAYER_NAMES_SEPERATION, "3) " + Players.Player3.loggedInGamer.Gamertag, Color.White, PLAYER_NAMES_SCALE, true );
 					else
-						Text.Write( 762, 100, "3) Not Signed In", Color.White, 0.27f, true );
+						Text.Write( PLAYER_NAMES_LEFT_EDGE, PLAYER_NAMES_TOP_EDGE + 2 * PLAYER_NAMES_SEPERATION, "3) Not Signed In", Color.White, PLAYER_NAMES_SCALE, true );
 				}
 			
 				else
-					Text.Write( 762, 100, "3) Not Connected", Color.White, 0.27f, true );
+					Text.Write( PLAYER_NAMES_LEFT_EDGE, PLAYER_NAMES_TOP_EDGE + 2 * PLAYER_NAMES_SEPERATION, "3) Not Connected", Color.White, PLAYER_NAMES_SCALE, true );
 
 				if ( GamePad.GetState( PlayerIndex.Four ).IsConnected )
 				{
 					if ( Players.Player4.isSignedIn )
-						Text.Write( 762, 125, "4) " + Players.Player4.loggedInGamer.Gamertag, Color.White, 0.27f, true );
+						Text.Write( PLAYER_NAMES_LEFT_EDGE, PLAYER_NAMES_TOP_EDGE + 3 * PLAYER_NAMES_SEPERATION, "4) " + Players.Player4.loggedInGamer.Gamertag, Color.White, PLAYER_NAMES_SCALE, true );
 					else
-						Text.Write( 762, 125, "4) Not Signed In", Color.White, 0.27f, true );
+						Text.Write( PLAYER_NAMES_LEFT_EDGE, PLAYER_NAMES_TOP_EDGE + 3 * PLAYER_NAMES_SEPERATION, "4) Not Signed In", Color.White, PLAYER_NAMES_SCALE, true );
 				}
 			
 				else
-					Text.Write( 762, 125, "4) Not Connected", Color.White, 0.27f, true );
+					Text.Write( PLAYER_NAMES_LEFT_EDGE, PLAYER_NAMES_TOP_EDGE + 3 * PLAYER_NAMES_SEPERATION, "4) Not Connected", Color.White, PLAYER_NAMES_SCALE, true );
 			}
 			
 
@@ -1361,9 +1359,7 @@ namespace Mower
 						}
 						if ( Menu_.GetTexts()[i].GetName() == "Cat Math" )
 						{
-							// Each kill is shown as 30 s, a fixed figure here. The penalty value
-							// itself comes from Level.
-							Menu_.GetTexts()[i].SetText( Level.GetNumOfKilledCats().ToString() + " X " + 30.ToString() + "s" );
+							Menu_.GetTexts()[i].SetText( Level.GetNumOfKilledCats().ToString() + " X " + Level.CAT_PENALTY_AMOUNT.ToString() + "s" );
 						}
 						if ( Menu_.GetTexts()[i].GetName() == "Final Seconds" )
 						{
@@ -1402,7 +1398,7 @@ namespace Mower
 
                         }
                         if ( Menu_.GetTexts()[i].GetName() == "Cat Math" ) {
-                            Menu_.GetTexts()[i].SetText( Level.GetNumOfKilledCats().ToString() + " X " + 30.ToString() + "s" );
+                            Menu_.GetTexts()[i].SetText( Level.GetNumOfKilledCats().ToString() + " X " + Level.CAT_PENALTY_AMOUNT.ToString() + "s" );
                         }
                         if ( Menu_.GetTexts()[i].GetName() == "Final Seconds" ) {
                             Menu_.GetTexts()[i].SetText( ( (int) Level.GetCurrentTime().TotalSeconds ).ToString() );
