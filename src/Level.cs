@@ -18,8 +18,7 @@ namespace Mower
     public class Level
     {
         /// <summary>
-        /// Each cat run over costs this many points; it also sets the upper bound of the cat spawn
-        /// area.
+        /// Each cat run over costs this many points.
         /// </summary>
         public const int CAT_PENALTY_AMOUNT = 30;
         public const float STARTING_SURVIVAL_TIME_LIMIT = 8;
@@ -119,7 +118,7 @@ namespace Mower
 
 
             // Set Cat:
-            SetCat(-30, -30, CAT_PENALTY_AMOUNT, CAT_PENALTY_AMOUNT, 5);
+            SetCat(-30, -30, 30, 30, 5);
 
 
             // Kill grass where props are:

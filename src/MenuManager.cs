@@ -479,8 +479,8 @@ namespace Mower
 			newMenu.AddText( "Final Score", "Final Score:", new Vector2( LEFT_EDGE_OF_BUTTONS, 500f ), scale );
 			// 1:23 X 30
 			// final time
-			newMenu.AddText( "Actual Time", "0:00", new Vector2( 100 * BUTTON_SPACING / 20, 150 ), scale );
-			newMenu.AddText( "Cat Math", "0 X 30s", new Vector2( 100 * BUTTON_SPACING / 20, 150 + 125f ), scale );
+			newMenu.AddText( "Actual Time", "0:00", new Vector2( 500, 150 ), scale );
+			newMenu.AddText( "Cat Math", "0 X 30s", new Vector2( 500, 150 + 125f ), scale );
 			// 100
 			newMenu.AddText( "Final Seconds", "100", new Vector2( LEFT_EDGE_OF_BUTTONS + 700f, 150 ), scale );
 			// 30
