@@ -165,7 +165,7 @@ namespace Mower
             // Gives regularVolume × (length − elapsed) / length. For example, a 2 s fade, 0.5 s
             // in, at volume 0.8 gives 0.75 × 0.8 = 0.6.
             float amount = (float)gameTime.TotalRealTime.TotalSeconds - (float)GetFadeStart().TotalSeconds;
-            amount = (float)GetFadeLength().TotalSeconds - (float)amount;
+            amount = (float)GetFadeLength().TotalSeconds - amount;
             // A zero fade length divides by zero and gives a non-finite level.
             amount /= (float)GetFadeLength().TotalSeconds;
 

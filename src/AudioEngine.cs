@@ -206,7 +206,7 @@ namespace Mower
                 {
                     // The transition fires once the time left to play is under the fade length,
                     // for example 1.5 s left with a 2 s fade gives -0.5.
-                    if ((double)sound.SecondsLeft(gametime.TotalRealTime) - sound.GetFadeLength().TotalSeconds < 0.0f)
+                    if (sound.SecondsLeft(gametime.TotalRealTime) - sound.GetFadeLength().TotalSeconds < 0.0f)
                     {
                         // Clears isSetToTransition so the transition fires only once, before the
                         // fade out it starts is set.

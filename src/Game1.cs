@@ -78,9 +78,6 @@ namespace Mower
         protected override void Initialize()
         {
             #region Screen resolution
-            // nativeResolution is computed but never read.
-            Vector2 nativeResolution = new Vector2( graphics.GraphicsDevice.DisplayMode.Width, graphics.GraphicsDevice.DisplayMode.Height );
-
             // A 480-line display mode gets an 800x600 back buffer in place of the 1280x720 asked
             // for in the constructor.
             if( graphics.GraphicsDevice.DisplayMode.Height == 480 )

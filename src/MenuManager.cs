@@ -1300,10 +1300,9 @@ namespace Mower
 					{
 						// This relies on the rank texts being the first added. Adding any AddText
 						// before them in a Load method would shift them.
-						MenuText temp = Menu_.GetTexts()[i];
 						// Each line reads "rank: name  value", so rank 1 with name AAA and value
 						// 120 reads "1: AAA  120".
-						temp.SetText( ( i + 1 ).ToString() + ": " + HighScoresManager.GetNormalHighScoresNames()[i] + "  " + HighScoresManager.GetNormalHighScoreValues()[i] );
+						Menu_.GetTexts()[i].SetText( ( i + 1 ).ToString() + ": " + HighScoresManager.GetNormalHighScoresNames()[i] + "  " + HighScoresManager.GetNormalHighScoreValues()[i] );
 					}
 				}
 
@@ -1312,8 +1311,7 @@ namespace Mower
 				{
 					for ( int i = 0; i < 10; i++ )
 					{
-						MenuText temp = Menu_.GetTexts()[i];
-						temp.SetText( ( i + 1 ).ToString() + ": " + HighScoresManager.GetSurvivalHighScoresNames()[i] + "  " + HighScoresManager.GetSurvivalHighScoreValues()[i] );
+						Menu_.GetTexts()[i].SetText( ( i + 1 ).ToString() + ": " + HighScoresManager.GetSurvivalHighScoresNames()[i] + "  " + HighScoresManager.GetSurvivalHighScoreValues()[i] );
 					}
 				}
 
@@ -1322,8 +1320,7 @@ namespace Mower
 				{
 					for ( int i = 0; i < 10; i++ )
 					{
-						MenuText temp = Menu_.GetTexts()[i];
-						temp.SetText( ( i + 1 ).ToString() + ": " + HighScoresManager.GetWChallengeHighScoresNames()[i] + "  " + HighScoresManager.GetWChallengeHighScoreValues()[i] );
+						Menu_.GetTexts()[i].SetText( ( i + 1 ).ToString() + ": " + HighScoresManager.GetWChallengeHighScoresNames()[i] + "  " + HighScoresManager.GetWChallengeHighScoreValues()[i] );
 					}
 				}
 			}
