@@ -157,12 +157,12 @@ namespace Mower
 
         public void Draw( bool machineIsOn )
         {
-            int currentLevel = Level.GetCutGrassPercent();
+            int cutGrassPercent = Level.GetCutGrassPercent();
             // Two spaces pad a single digit so the percentage lines up with two-digit values.
-            if (currentLevel < 10)
-                Text.Write(725, 575, "  " + currentLevel.ToString() + "%", Color.White, 1.5f, true);
+            if (cutGrassPercent < 10)
+                Text.Write(725, 575, "  " + cutGrassPercent.ToString() + "%", Color.White, 1.5f, true);
             else
-                Text.Write(725, 575, currentLevel.ToString() + "%", Color.White, 1.5f, true);
+                Text.Write(725, 575, cutGrassPercent.ToString() + "%", Color.White, 1.5f, true);
 
 			// The minutes are the whole total, not wrapped, and the seconds are padded to two
 			// digits. For example, 125 seconds shows as "2:05".

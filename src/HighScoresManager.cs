@@ -346,15 +346,14 @@ namespace Mower
             indexToHighLight = 9;
 
             //use bubble sort, not efficient for large lists(>1000) but fast for small lists
-            int i; 
-            string s;
-            // tryAgain is true when a pass made no swap. The loop repeats until a full pass swaps
-            // nothing.
-            bool tryAgain = false;
+            int score;
+            string name;
+            // The loop repeats until a full pass swaps nothing.
+            bool sorted = false;
 
             do
             {
-                tryAgain = true;
+                sorted = true;
 
                 for (int j = 0; j < 9; ++j)
                 {
@@ -362,14 +361,14 @@ namespace Mower
                     // Ascending, so the lowest score ends at slot 0.
                     if (normalHighScoresValues[j] > normalHighScoresValues[j + 1])
                     {
-                        i = normalHighScoresValues[j + 1];
-                        s = normalHighScoresNames[j + 1];
+                        score = normalHighScoresValues[j + 1];
+                        name = normalHighScoresNames[j + 1];
 
                         normalHighScoresValues[j + 1] = normalHighScoresValues[j];
                         normalHighScoresNames[j + 1] = normalHighScoresNames[j];
 
-                        normalHighScoresValues[j] = i;
-                        normalHighScoresNames[j] = s;
+                        normalHighScoresValues[j] = score;
+                        normalHighScoresNames[j] = name;
 
                         // Follows the entry that started at slot 9. For example, a new 400 at slot
                         // 9 against 430 at slot 0 moves up one slot per pass, and the index moves
@@ -377,11 +376,11 @@ namespace Mower
                         if (j + 1 == indexToHighLight)
                             indexToHighLight--;
 
-                        tryAgain = false;
+                        sorted = false;
                     }
                 }
             }
-            while (!tryAgain);
+            while (!sorted);
         }
 
         //Sort the survival highscores
@@ -390,13 +389,13 @@ namespace Mower
             indexToHighLight = 9;
 
             //use bubble sort, not efficient for large lists(>1000) but fast for small lists
-            int i;
-            string s;
-            bool tryAgain = false;
+            int score;
+            string name;
+            bool sorted = false;
 
             do
             {
-                tryAgain = true;
+                sorted = true;
 
                 for (int j = 0; j < 9; ++j)
                 {
@@ -405,23 +404,23 @@ namespace Mower
                     // ranks higher scores higher.
                     if (survivalHighScoresValues[j] < survivalHighScoresValues[j + 1])
                     {
-                        i = survivalHighScoresValues[j + 1];
-                        s = survivalHighScoresNames[j + 1];
+                        score = survivalHighScoresValues[j + 1];
+                        name = survivalHighScoresNames[j + 1];
 
                         survivalHighScoresValues[j + 1] = survivalHighScoresValues[j];
                         survivalHighScoresNames[j + 1] = survivalHighScoresNames[j];
 
-                        survivalHighScoresValues[j] = i;
-                        survivalHighScoresNames[j] = s;
+                        survivalHighScoresValues[j] = score;
+                        survivalHighScoresNames[j] = name;
 
                         if (j + 1 == indexToHighLight)
                             indexToHighLight--;
 
-                        tryAgain = false;
+                        sorted = false;
                     }
                 }
             }
-            while (!tryAgain);
+            while (!sorted);
         }
 
         //Sort the weedeater challenge highscores
@@ -430,13 +429,13 @@ namespace Mower
             indexToHighLight = 9;
 
             //use bubble sort, not efficient for large lists(>1000) but fast for small lists
-            int i; 
-            string s;
-            bool tryAgain = false;
+            int score;
+            string name;
+            bool sorted = false;
 
             do
             {
-                tryAgain = true;
+                sorted = true;
 
                 for (int j = 0; j < 9; ++j)
                 {
@@ -444,23 +443,23 @@ namespace Mower
                     // Ascending, like the normal table.
                     if (weedeaterChallengeHighScoresValues[j] > weedeaterChallengeHighScoresValues[j + 1])
                     {
-                        i = weedeaterChallengeHighScoresValues[j + 1];
-                        s = weedeaterChallengeHighScoresNames[j + 1];
+                        score = weedeaterChallengeHighScoresValues[j + 1];
+                        name = weedeaterChallengeHighScoresNames[j + 1];
 
                         weedeaterChallengeHighScoresValues[j + 1] = weedeaterChallengeHighScoresValues[j];
                         weedeaterChallengeHighScoresNames[j + 1] = weedeaterChallengeHighScoresNames[j];
 
-                        weedeaterChallengeHighScoresValues[j] = i;
-                        weedeaterChallengeHighScoresNames[j] = s;
+                        weedeaterChallengeHighScoresValues[j] = score;
+                        weedeaterChallengeHighScoresNames[j] = name;
 
                         if (j + 1 == indexToHighLight)
                             indexToHighLight--;
 
-                        tryAgain = false;
+                        sorted = false;
                     }
                 }
             }
-            while (!tryAgain);
+            while (!sorted);
         }
 
         //Save the highscores
