@@ -451,6 +451,7 @@ namespace Mower
                 {
                     if (Player.GetCurrentPlayerIndex() == MenuManager.playerIndexClickedButton)
                     {
+                        Level.ResetKilledCats();
                         MenuManager.BeginTransitionFall();
                         MenuManager.SetMessage("Restart");
                         MenuManager.previousMenus.Clear();

@@ -159,6 +159,7 @@ namespace Mower.Tests
         {
             Assert.Equal("Resume,Restart,Options,Quit", Seen<string>("14.pauseButtons"));
             Assert.InRange(Seen<double>("14.restart"), 0, 1);
+            Assert.Equal("1 0", Seen<string>("14.restartCats"));
             Assert.Equal("MainTrial False", Seen<string>("14.quit"));
         }
 

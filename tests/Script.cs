@@ -299,7 +299,12 @@ namespace Mower.Tests
             d.Frames(3);
             seen["11.again"] = Game1.GetGamePlayMode() + " " + Level.GetCutGrassPercent() + " " + Player.IsActive();
 
-            // 14: options from the pause menu, restart, quit
+            // 14: a cat run over, then options from the pause menu, restart, quit
+            d.Press(Buttons.A);
+            d.Until(() => Player.IsMoworOn(), "the mower to start", 5);
+            MoveCutterTo(Collection("CatCollection").pointSprites[0].Position);
+            d.Frames(3);
+            int killedBeforeRestart = Level.GetNumOfKilledCats();
             d.Press(Buttons.Start);
             WaitForMenu(Menus.Pause);
             Click(2);
@@ -310,6 +315,7 @@ namespace Mower.Tests
             d.Until(() => GameMode == "GamePlay", "the restarted round");
             d.Frames(3);
             seen["14.restart"] = Level.GetCurrentTime().TotalSeconds;
+            seen["14.restartCats"] = killedBeforeRestart + " " + Level.GetNumOfKilledCats();
             d.Press(Buttons.Start);
             WaitForMenu(Menus.Pause);
             Click(3);
